@@ -391,6 +391,7 @@ public class InteractiveObject : ActiveObject {
 	}
 	
 	public void StartAnimation(){
+		renderObj.animation.Play();
 	}
 	
 	
@@ -431,11 +432,13 @@ public class InteractiveObject : ActiveObject {
 	{
 		if(!TitleGUI.displayTitle)
 		{
+			TransformCelebration();
 		}
 	}
 	
 	public void PlayDefaultAnimation()
 	{
+		renderObj.animation.CrossFade(renderObj.animation.clip.name);
 	}
 	
 
