@@ -201,7 +201,7 @@ public class GlobalScript : MonoBehaviour {
             	c.transform.position -= Vector3.forward * 90;
 				c.transform.localScale = Vector3.one * 5;
             
-            	Destroy(c, b.gameObject.GetComponent<ParticleSystem>().duration);
+            	Destroy(c, c.gameObject.GetComponent<ParticleSystem>().duration);
                 playOnce = true;
             }
 		}
@@ -263,13 +263,13 @@ public class GlobalScript : MonoBehaviour {
 	public void BioHarmonious () {
 		SoundScript.Play(PrefabLoaderScript.instance.bioHarmoniousGet, 1);
 		
-		Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation);
-		PrefabLoaderScript.instance.bioHarmoniousFront.transform.position -= Vector3.forward * 35;
-		PrefabLoaderScript.instance.bioHarmoniousFront.transform.localScale = Vector3.one * 5;
+		GameObject b = Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation) as GameObject;
+		b.transform.position -= Vector3.forward * 35;
+		b.transform.localScale = Vector3.one * 5;
 		
-		Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation);
-		PrefabLoaderScript.instance.bioHarmoniousBack.transform.position -= Vector3.forward * 90;
-		PrefabLoaderScript.instance.bioHarmoniousBack.transform.localScale = Vector3.one * 5;
+		GameObject c = Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation) as GameObject;
+		c.transform.position -= Vector3.forward * 90;
+		c.transform.localScale = Vector3.one * 5;
 		
 		// Collects children of the front planet tagged "inhabitant" first, then calls Celebration
 		// on each in a second pass.

@@ -947,7 +947,7 @@ public class InteractiveObject : ActiveObject {
 				effectDone.transform.position -= Vector3.forward;
 				effectDone.transform.localScale = Vector3.one * 5.0f;
 				//destroy object when particle effect is done
-				Destroy(effect, 5f);
+				Destroy(effectDone, 5f);
 				CameraScript.instance.greyScale.effectAmount -= 0.15f;
 				
 				yield return new WaitForSeconds(2.25f);

@@ -42,5 +42,6 @@ public class Object : MonoBehaviour
         Vector3 mouse = new Vector3(Input.mousePosition.x, Input.mousePosition.y, m_screenDistance);
         //convert the screen mouse position to world point, offset
         Vector3 pos = Camera.main.ScreenToWorldPoint(mouse) + m_offset;
+        transform.position = pos;
     }
 }
