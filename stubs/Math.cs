@@ -115,6 +115,15 @@ namespace UnityEngine
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
 
+		public Quaternion normalized
+		{
+			get
+			{
+				float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
+				return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+			}
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -184,9 +193,7 @@ namespace UnityEngine
 				ka = Math.Sin((1 - t) * theta) / sin;
 				kb = Math.Sin(t * theta) / sin;
 			}
-			Quaternion q = new Quaternion((float)(ka * a.x + kb * b.x), (float)(ka * a.y + kb * b.y), (float)(ka * a.z + kb * b.z), (float)(ka * a.w + kb * b.w));
-			float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+			return new Quaternion((float)(ka * a.x + kb * b.x), (float)(ka * a.y + kb * b.y), (float)(ka * a.z + kb * b.z), (float)(ka * a.w + kb * b.w)).normalized;
 		}
 	}
 

@@ -18,7 +18,8 @@ namespace UnityEngine
 		Vector3 m_localScale = Vector3.one;
 
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
-		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
+		/// <summary>Kept at unit length, as the engine keeps it, so that turning every frame does not drift.</summary>
+		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value.normalized; } }
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
 
 		public Vector3 position
@@ -30,7 +31,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
-			set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
+			set { localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
 		}
 
 		public Vector3 lossyScale
@@ -88,7 +89,7 @@ namespace UnityEngine
 		/// <summary>Turns by Euler angles in local space.</summary>
 		public void Rotate(Vector3 eulerAngles)
 		{
-			m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles);
+			localRotation = m_localRotation * Quaternion.Euler(eulerAngles);
 		}
 
 		/// <summary>Turns about a world axis through a world point.</summary>
