@@ -193,8 +193,8 @@ public static class GameScene
 		loader.celebratePS = Effect("Celebrate");
 		loader.bioHarmoniousFront = Effect("BioHarmoniousFrontPlanet");
 		loader.bioHarmoniousBack = Effect("BioHarmoniousBackPlanet");
-		loader.antiBioHarmoniousFront = Effect("AntiBioHarmoniousFrontPlanet");
-		loader.anitBioHarmoniousBack = Effect("AntiBioHarmoniousBackPlanet");
+		loader.antiBioHarmoniousFront = Effect("LossFrontPlanet");
+		loader.anitBioHarmoniousBack = Effect("LossBackPlanet");
 
 		// The combined buildings: m_<building><Natural>Building, the orbiters m_orbiter<Natural>Vehicle.
 		Engine.buildingAssets = true;

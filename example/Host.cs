@@ -16,6 +16,9 @@ public class Host
 	readonly TextWriter m_output;
 	string m_lastDrawn = string.Empty;
 
+	/// <summary>The clips played while the last command ran.</summary>
+	public List<string> heard = new List<string>();
+
 	public Host(TextWriter output)
 	{
 		m_output = output;
@@ -67,6 +70,19 @@ public class Host
 				Input.SetMouseButton(button, true);
 				Wait(0);
 				Input.SetMouseButton(button, false);
+				Wait(0);
+				break;
+			case "drag":
+				Vector3 from = Input.mousePosition, to = new Vector3(Number(words[1]), Number(words[2]), 0);
+				Input.SetMouseButton(0, true);
+				Wait(0);
+				int frames = Math.Max(1, (int)Math.Round((words.Length > 3 ? Number(words[3]) : 0.5f) / step));
+				for (int i = 1; i <= frames; i++)
+				{
+					Input.mousePosition = Vector3.Lerp(from, to, (float)i / frames);
+					Engine.Step(step);
+				}
+				Input.SetMouseButton(0, false);
 				Wait(0);
 				break;
 			case "show":
@@ -157,8 +173,9 @@ public class Host
 				m_output.WriteLine(drawn);
 			m_lastDrawn = drawn;
 		}
-		foreach (string clip in Engine.played)
-			m_output.WriteLine("  sound: " + clip);
+		heard = new List<string>(Engine.played);
 		Engine.played.Clear();
+		foreach (string clip in heard)
+			m_output.WriteLine("  sound: " + clip);
 	}
 }
