@@ -573,7 +573,7 @@ public class InteractiveObject : ActiveObject {
 				if((otherPlanet != null)&&!otherPlanet.m_inFront){
 					otherPlanet.hoverVFX.Play();
 					
-					if(otherPlanet.m_planetType == PlanetScript.PlanetType.Manufactured){
+					if(otherPlanet.m_planetType == PlanetScript.PlanetType.Natural){
 						if(gameObject.tag == "inhabitant"){
 							GUI.Box (GlobalScript.paragraphInGame, boxText="Inhabitants will give you \ndifferent views based on \nthe Planet they are on", PrefabLoaderScript.instance.bioFont);
 							if(GlobalScript.isInstallationVersion){

@@ -100,7 +100,9 @@ public class PlayTests
 		Start();
 		ToPlay();
 		InteractiveObject industrial = On(Manufactured, "Industrial");
-		Carry(industrial);
+		Do(Aim(industrial), "click", "wait 0.3", "point NaturalPlanet", "wait 0.2");
+		Assert.True(Drawn("Click to bring this object on the Natural Planet"));
+		Do("click", "wait 1");
 		Assert.Equal(Natural, industrial.m_planet);
 		Assert.Equal(Natural.transform, industrial.transform.parent);
 		Assert.Equal(-21, Manufactured.m_hemisphere);
