@@ -22,9 +22,11 @@ public class PlayTests
 		float z = Manufactured.transform.eulerAngles.z;
 		Do("key LeftArrow 1");
 		Assert.InRange(Turned(z, Manufactured.transform.eulerAngles.z), 40, 50);
-		Assert.Contains("planetRotateSustain", Heard);
+		Assert.Single(Heard, "planetRotateSustain");
+		Assert.Contains(GameObject.Find("SoundScript").GetComponentsInChildren<AudioSource>(), a => a.isPlaying);
 		Do("wait 0.1");
 		Assert.Contains("planetRotateStop", Heard);
+		Assert.DoesNotContain(GameObject.Find("SoundScript").GetComponentsInChildren<AudioSource>(), a => a.isPlaying);
 
 		z = Manufactured.transform.eulerAngles.z;
 		Do("axis HorizontalTwoWin -1 1");
@@ -79,8 +81,9 @@ public class PlayTests
 		ToPlay();
 		SwitchPlanets();
 		InteractiveObject frog = On(Natural, "Frog");
-		Do(Aim(frog), "click");
+		Do(Aim(frog), "click", "wait 0.4");
 		Assert.Contains("frogGrab", Heard);
+		Assert.Equal("PickedUp", frog.renderObj.animation.playingClip);
 		Assert.Contains(Natural.availablePositions, p => !p.occupied && p.planetPosVFX.isPlaying);
 		Mouse(900, 400);
 		Do("wait 0.3");

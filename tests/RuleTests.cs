@@ -244,6 +244,7 @@ public class RuleTests
 		Do("click", "wait 1");
 		Assert.Equal(Manufactured.transform, industrial.transform.parent);
 		Assert.Contains(Manufactured.availablePositions, p => p.occupied && Vector3.Distance(p.position, industrial.transform.position) < 0.01f);
+		Assert.Equal("IndustrialIdle", industrial.renderObj.animation.playingClip);
 	}
 
 	[Fact]
