@@ -27,7 +27,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return Held("key " + key); }
 		public static bool GetKeyDown(KeyCode key) { return Down("key " + key); }
-		public static bool GetKeyUp(KeyCode key) { return Up("key " + key); }
 		public static bool GetButton(string name) { return Held("button " + name); }
 		public static bool GetButtonDown(string name) { return Down("button " + name); }
 		public static bool GetButtonUp(string name) { return Up("button " + name); }

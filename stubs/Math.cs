@@ -271,9 +271,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random s_random = new System.Random();
-
-		public static int seed { set { s_random = new System.Random(value); } }
+		static readonly System.Random s_random = new System.Random();
 
 		/// <summary>Excludes max; a min above max gives a value between them instead of failing.</summary>
 		public static int Range(int min, int max)

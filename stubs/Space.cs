@@ -100,7 +100,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 
-		public int childCount { get { return m_children.Count; } }
 		public int GetChildCount() { return m_children.Count; }
 		public Transform GetChild(int index) { return m_children[index]; }
 
@@ -183,7 +182,6 @@ namespace UnityEngine
 	public sealed class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public Rect rect = new Rect(0, 0, 1, 1);
 

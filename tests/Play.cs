@@ -137,6 +137,18 @@ static class Play
 		Do("key Tab", "wait 4.5");
 	}
 
+	/// <summary>Play with a frog carried over to the manufactured planet, in front again.</summary>
+	public static InteractiveObject FrogOnTheManufacturedPlanet()
+	{
+		Start();
+		ToPlay();
+		SwitchPlanets();
+		InteractiveObject frog = On(Natural, "Frog");
+		Carry(frog);
+		SwitchPlanets();
+		return frog;
+	}
+
 	public static GameObject Clone(string name)
 	{
 		return GameObject.Find(name + "(Clone)");

@@ -118,12 +118,7 @@ public class PlayTests
 	[Fact]
 	public void NaturalObjectDroppedOnABuildingTransformsIt()
 	{
-		Start();
-		ToPlay();
-		SwitchPlanets();
-		InteractiveObject frog = On(Natural, "Frog");
-		Carry(frog);
-		SwitchPlanets();
+		InteractiveObject frog = FrogOnTheManufacturedPlanet();
 		InteractiveObject industrial = On(Manufactured, "Industrial");
 		Point(frog);
 		Do("click");

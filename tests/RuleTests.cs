@@ -175,12 +175,7 @@ public class RuleTests
 	[Fact]
 	public void NaturalObjectDroppedOnAnInhabitantTransformsNothing()
 	{
-		Start();
-		ToPlay();
-		SwitchPlanets();
-		InteractiveObject frog = On(Natural, "Frog");
-		Carry(frog);
-		SwitchPlanets();
+		InteractiveObject frog = FrogOnTheManufacturedPlanet();
 		InteractiveObject resident = On(Manufactured, "Resident");
 		Transform(frog, resident);
 		Assert.Equal(0, GlobalScript.numberOfBuildingsTransformed);
