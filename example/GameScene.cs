@@ -15,8 +15,8 @@ public static class GameScene
 	// A planet's ground lies 5 of its units from its centre and its objects are one unit tall, so the
 	// front planet's radius is 30 and the back one's 9. Its collider (0.5 wide, 20 deep at the front)
 	// covers only its middle, and the camera stands 200 back, outside every collider.
-	public static readonly Vector3 frontPosition = new Vector3(-20, -5, 0), backPosition = new Vector3(95, 50, 100);
-	public const float frontScale = 6, backScale = 1.8f, ground = 5, sky = 6.5f;
+	static readonly Vector3 frontPosition = new Vector3(-20, -5, 0), backPosition = new Vector3(95, 50, 100);
+	const float frontScale = 6, backScale = 1.8f, ground = 5, sky = 6.5f;
 
 	public static void Register()
 	{
