@@ -540,7 +540,7 @@ namespace UnityEngine
 		internal static void StopCoroutines(GameObject go)
 		{
 			foreach (Coroutine c in s_coroutines)
-				if (c.m_owner.gameObject == go)
+				if (ReferenceEquals(c.m_owner.gameObject, go))
 					c.m_done = true;
 		}
 
