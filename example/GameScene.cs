@@ -351,7 +351,7 @@ public static class GameScene
 		GameObject ring = Make("Ring", naturalBig.transform);
 		ring.AddComponent<Renderer>();
 		ring.AddComponent<SwitchOff>();
-		GameObject[] smalls = { Make("NaturalPlanetSmall", null, 115, -55, -110, 6), Make("ManufacturedPlanetSmall", null, 115, -55, -110, 6) };
+		GameObject[] smalls = { Make("ManufacturedPlanetSmall", null, 115, -55, -110, 6), Make("NaturalPlanetSmall", null, 115, -55, -110, 6) };
 		foreach (GameObject small in smalls)
 		{
 			small.AddComponent<BoxCollider>();
@@ -359,8 +359,8 @@ public static class GameScene
 			pair.pivotPoint = small.transform;
 			pair.naturalPlanet = naturalBig;
 			pair.manufacturedPlanet = manufacturedBig;
-			pair.naturalPlanetSmall = smalls[0];
-			pair.manufacturedPlanetSmall = smalls[1];
+			pair.naturalPlanetSmall = smalls[1];
+			pair.manufacturedPlanetSmall = smalls[0];
 		}
 
 		GameObject drag = Make("DragObject", null, -115, -55, -100, 8);

@@ -111,9 +111,13 @@ public class SceneTests
 		Do(FormattableString.Invariant($"drag {mouse.x + 40} {mouse.y} 0.3"));
 		Assert.True(Turn(before, naturalSmall.transform.rotation) > 10);
 
-		Do("wait 0.5", Aim(naturalSmall.transform), "click", "click");
+		Do("wait 0.5", Aim(naturalSmall.transform), "click", "click", "wait 0.5");
 		Assert.True(naturalBig.active && manufacturedSmall.active);
 		Assert.False(manufacturedBig.active || naturalSmall.active);
+
+		Do(Aim(manufacturedSmall.transform), "click", "click", "wait 0.5");
+		Assert.True(manufacturedBig.active && naturalSmall.active);
+		Assert.False(naturalBig.active || manufacturedSmall.active);
 	}
 
 	[Fact]
