@@ -133,6 +133,13 @@ public static class GameScene
 		return go;
 	}
 
+	/// <summary>An object at an angle, in degrees, on a ring of that radius about the parent's centre.</summary>
+	static GameObject OnRing(string name, Transform parent, float radius, float angle)
+	{
+		float a = angle * 3.14159265f / 180;
+		return Make(name, parent, radius * (float)System.Math.Cos(a), radius * (float)System.Math.Sin(a));
+	}
+
 	static T Asset<T>(string name) where T : UnityEngine.Object, new()
 	{
 		return new T { name = name };
@@ -215,8 +222,7 @@ public static class GameScene
 	/// </summary>
 	static InteractiveObject Interactive(string name, Transform planet, ObjectType type, string tag, float radius, float angle)
 	{
-		float a = angle * 3.14159265f / 180;
-		GameObject go = Make(name, planet, radius * (float)System.Math.Cos(a), radius * (float)System.Math.Sin(a));
+		GameObject go = OnRing(name, planet, radius, angle);
 		go.tag = tag;
 		go.AddComponent<BoxCollider>();
 		go.AddComponent<AudioSource>().clip = Asset<AudioClip>("celebrate");
@@ -292,8 +298,7 @@ public static class GameScene
 		for (int i = 0; i < 42; i++)
 		{
 			bool sky = i >= 36;
-			float a = (sky ? 60 * (i - 36) : 10 * i) * 3.14159265f / 180, radius = sky ? GameScene.sky : ground;
-			GameObject spot = Make("Position", go.transform, radius * (float)System.Math.Cos(a), radius * (float)System.Math.Sin(a));
+			GameObject spot = OnRing("Position", go.transform, sky ? GameScene.sky : ground, sky ? 60 * (i - 36) : 10 * i);
 			PlanetPosition position = spot.AddComponent<PlanetPosition>();
 			position.planet = planet;
 			position.Sky = sky;
