@@ -38,7 +38,7 @@ public class ClockAnimator : MonoBehaviour
             }
 
             minutes.localRotation =
-                Quaternion.Euler(0f, 0f, -minutesToDegrees * ((int)Time.fixedTime / 1));
+                Quaternion.Euler(0f, 0f, -minutesToDegrees * ((GameScript.timerStart - GameScript.timer) / 3600));
             
             seconds.localRotation =
                 Quaternion.Euler(0f, 0f, rot);

@@ -206,6 +206,7 @@ public class PlayTests
 		Do("key LeftControl+LeftAlt");
 		Assert.Equal(11, GameScript.timer, 1);
 		Assert.Contains("gameSkip", Heard);
+		Assert.Equal(-34.9f, clock.minutes.localRotation.eulerAngles.z - 360, 1);
 		Do("wait 0.5", "key LeftControl+LeftAlt");
 		Assert.DoesNotContain("gameSkip", Heard);
 		Do("wait 0.6");
