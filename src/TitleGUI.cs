@@ -1757,7 +1757,7 @@ public class TitleGUI : MonoBehaviour
 
                     if(Input.GetButtonDown("AButton") || Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1))
                     {    
-						GameObject hit = GetHit(interObj.gameObject);
+						GameObject hit = interObj == null ? null : GetHit(interObj.gameObject);
 						InteractiveObject hitObj = hit == null ? null : hit.gameObject.GetComponent<InteractiveObject>();
 						if(hitObj != null && hitObj.m_type == ObjectType.Manufactured && hitObj.tag != "inhabitant")
                         {

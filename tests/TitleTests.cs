@@ -54,7 +54,10 @@ public class TitleTests
 		Do("key Space", "wait 2.5");
 		Assert.True(DrawnStarting("Find the Natural Object and pick it up"));
 
-		Transform(frog, On(Manufactured, "Industrial"));
+		Do(Aim(frog), "click", "wait 0.3", "mouse 100 900", "click");
+		Assert.Contains("errorSound", Heard);
+		Assert.StartsWith("Click a Manufactured Building", TitleGUI.CurrentInstructions);
+		Do(Aim(On(Manufactured, "Industrial")), "wait 0.2", "click", "wait 5");
 		Assert.NotNull(Clone("IndustrialFrog"));
 		for (int page = 0; page < 7; page++)
 		{
