@@ -26,8 +26,8 @@ public class ConditionSensitiveObject : ActiveObject
         if (thresholds.Length == 0)
         {
             thresholds = new float[4];
-            thresholds[0] = 0 + Random.Range(1, 4);
-            thresholds[1] = -8 + Random.Range(1, 4);
+            thresholds[0] = -8 + Random.Range(1, 4);
+            thresholds[1] = 0 + Random.Range(1, 4);
             thresholds[2] = 8 + Random.Range(1, 4);
             thresholds[3] = 20 + Random.Range(1, 4);
         }

@@ -136,6 +136,21 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void SceneryWithoutThresholdsShowsItsSecondLook()
+	{
+		Start();
+		ConditionSensitiveObject scenery = GameObject.Find("NaturalScenery").GetComponent<ConditionSensitiveObject>();
+		ConditionSensitiveObject plain = new GameObject("PlainScenery").AddComponent<ConditionSensitiveObject>();
+		plain.gameObject.AddComponent<Renderer>();
+		plain.planet = Natural;
+		plain.textureBad = scenery.textureBad;
+		plain.textureSortaBad = scenery.textureSortaBad;
+		Natural._hemisphere = 0;
+		plain.CheckConditions();
+		Assert.Equal("textureSortaBad", plain.renderer.sharedMaterial.name);
+	}
+
+	[Fact]
 	public void SceneryWithoutAMaterialTakesTheNextOne()
 	{
 		Start();
