@@ -321,6 +321,8 @@ public class PlanetScript : ActiveObject
 	
 	public override void OnGrab(PassInfo hitInfo)
 	{
+		m_dirToMouse = (pivotPoint.position - hitInfo.worldPos).normalized;
+		
 		if(GlobalScript.inputEnabled && !InterfaceScript.currentlyShowingInstructions
 			&& !m_inFront)
 			SwitchPlanets();
@@ -347,6 +349,7 @@ public class PlanetScript : ActiveObject
 				//clamped rotation towards the mouse
 				transform.RotateAround(pivotPoint.position, -Vector3.Cross(planetPivotDir, m_dirToMouse).normalized, 
 				                       Mathf.Min(Vector3.Angle(planetPivotDir, m_dirToMouse)/3, 2f));
+				m_dirToMouse = planetPivotDir;
 			}
 		}
 	}

@@ -31,6 +31,14 @@ public class PlayTests
 		z = Manufactured.transform.eulerAngles.z;
 		Do("axis HorizontalTwoWin -1 1");
 		Assert.InRange(Turned(z, Manufactured.transform.eulerAngles.z), -65, -55);
+
+		Vector3 centre = Manufactured.transform.position;
+		PointAt(centre + Vector3.right);
+		Do("click");
+		z = Manufactured.transform.eulerAngles.z;
+		for (int angle = 0; angle <= 90; angle += 5)
+			PointAt(centre + Quaternion.Euler(0, 0, angle) * Vector3.right * 20);
+		Assert.InRange(Turned(z, Manufactured.transform.eulerAngles.z), 29, 35);
 	}
 
 	[Fact]
