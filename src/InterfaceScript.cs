@@ -429,6 +429,10 @@ public class InterfaceScript : MonoBehaviour {
 		}
 		else
 		{
+			if (m_hoveredObject != null)
+			{
+				m_hoveredObject.Unhover(m_passInfo);
+			}
 			m_hoveredObject = null;
 		}
 

@@ -70,8 +70,11 @@ public class PlayTests
 	{
 		Start();
 		ToPlay();
-		Point(On(Manufactured, "Industrial"));
+		InteractiveObject industrial = On(Manufactured, "Industrial");
+		Point(industrial);
 		Assert.True(Drawn("Industrial") && Drawn("About the Industrial") && Drawn("Click to pick up the Industrial") && Drawn("IndustrialPhoto"));
+		PointAt(new Vector3(-60, 60, 0));
+		Assert.False(industrial.m_hovered);
 		Do("point ManufacturedCore");
 		Assert.True(Drawn("Manufactured Core") && Drawn("Condition: Very Bad\n") && Drawn("coreTexture"));
 		Do("point NaturalCore");
