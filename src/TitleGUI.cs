@@ -224,7 +224,12 @@ public class TitleGUI : MonoBehaviour
 				{
                     if (!currentlyInSplash && buttonRects[i].Contains(mousePos))
 					{
-						if(i == 0)
+						if(i == 0 && SkipSplash)
+						{
+                            DisplayTitle = false;
+                            Invoke("SkippedSplash", 1);
+						}
+						else if(i == 0)
 						{
                             SoundScript.Play(PrefabLoaderScript.instance.startGame);
                             StartCoroutine(StartSplash(SplashType.Start));
@@ -389,6 +394,12 @@ public class TitleGUI : MonoBehaviour
         currentlyInSplash = false;
         GameScript.startTime = true;
         GlobalScript.inputEnabled = true;
+
+        if (PlanetScript.planetsHidden)
+        {
+            InterfaceScript.naturalPlanet.ShowPlanet(true);
+            InterfaceScript.manufacturedPlanet.ShowPlanet(true);
+        }
     }
 
 	public float fader;

@@ -80,6 +80,13 @@ public class TitleTests
 		Do("key Space", "wait 1.2");
 		Assert.True(GlobalScript.inputEnabled && GameScript.startTime);
 		Assert.DoesNotContain(Engine.drawn, d => d.text != null && d.text.StartsWith("There once"));
+		Do("wait 2");
+		Assert.Equal(InterfaceScript.planetFrontPos.position, Manufactured.transform.position);
+
+		Start(skipSplash: true);
+		PointButton(0);
+		Do("click", "wait 1.2");
+		Assert.True(GlobalScript.inputEnabled && GameScript.startTime);
 	}
 
 	[Fact]
