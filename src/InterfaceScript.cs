@@ -490,9 +490,8 @@ public class InterfaceScript : MonoBehaviour {
 			m_grabbedObject = m_hoveredObject;
 			m_offset = m_grabbedObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(cursorPos.x, cursorPos.y, m_screenDistance));
 			m_grabbedObject.OnGrab(m_passInfo);
+			m_mouseToggle = true;
 		}
-
-		m_mouseToggle = true;
 	}
 
 	public void LetGo()
