@@ -48,7 +48,7 @@ public class PlanetScript : ActiveObject
 		{
 			float prev = normalizedHemisphere;
 			_hemisphere = value;
-			StartCoroutine(UpdateCore(prev, normalizedHemisphere));
+			m_coreRoutine = StartCoroutine(UpdateCore(prev, normalizedHemisphere));
 		}
 	}
 	
@@ -99,6 +99,7 @@ public class PlanetScript : ActiveObject
     public PlanetCondition m_planetCondition;
 
 	public GameObject updatingCore;
+	Coroutine m_coreRoutine;
 	
 	public float lowThreshold = -32f;
 	public float highThreshold = 32f;
@@ -243,7 +244,8 @@ public class PlanetScript : ActiveObject
 	
 	IEnumerator UpdateCore(float prevVal, float newVal)
 	{
-		StopCoroutine("UpdateCore");
+		if(m_coreRoutine != null)
+			StopCoroutine(m_coreRoutine);
 		
 	    float t = 0;
 		

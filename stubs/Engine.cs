@@ -270,6 +270,11 @@ namespace UnityEngine
 		/// <summary>Stops only coroutines started by name, which the scripts never do.</summary>
 		public void StopCoroutine(string methodName) { }
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.m_done = true;
+		}
+
 		public void Invoke(string methodName, float time)
 		{
 			Engine.s_invokes.Add(new Engine.Pending { target = this, method = methodName, due = Time.s_time + time });
