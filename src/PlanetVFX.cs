@@ -4,7 +4,7 @@ public class PlanetVFX : MonoBehaviour
 {
 	PlanetScript planet;
 
-	void Start () 
+	void OnEnable () 
 	{
 		PlanetScript.SwitchPlanetEvent += UpdatePlanet;
 		
