@@ -209,13 +209,13 @@ public class InteractiveObject : ActiveObject {
 							}
 						}
 					}
-					else if(GlobalScript.numberOfBuildingsTransformed != GlobalScript.numberOfNatManBuildingsOnManuPlanet){
-						if(GlobalScript.numberofBuildingsonNatuPlanet == 1){
-							instructParagraphInhabitant = "Bring the Building on the Natural Planet and bring it back to the Manufactured Planet";
-						}
-						else if(GlobalScript.numberofBuildingsonNatuPlanet >1){
-							instructParagraphInhabitant = "Bring any Buildings on the Natural Planet back to the Manufactured Planet";
-						}
+				}
+				else if(GlobalScript.numberOfBuildingsTransformed != GlobalScript.numberOfNatManBuildingsOnManuPlanet){
+					if(GlobalScript.numberofBuildingsonNatuPlanet == 1){
+						instructParagraphInhabitant = "Bring the Building on the Natural Planet and bring it back to the Manufactured Planet";
+					}
+					else if(GlobalScript.numberofBuildingsonNatuPlanet >1){
+						instructParagraphInhabitant = "Bring any Buildings on the Natural Planet back to the Manufactured Planet";
 					}
 				}
 			}
@@ -301,13 +301,13 @@ public class InteractiveObject : ActiveObject {
 							}
 						}
 					}
-					else if(GlobalScript.numberOfBuildingsTransformed != GlobalScript.numberOfNatManBuildingsOnManuPlanet){
-						if(GlobalScript.numberofBuildingsonNatuPlanet == 1){
-							instructParagraphInhabitant = "Theres one Building missing... Where did it go?";
-						}
-						else if(GlobalScript.numberofBuildingsonNatuPlanet >1){
-							instructParagraphInhabitant = "There seems to be missing Buildings... Where did they go?";
-						}
+				}
+				else if(GlobalScript.numberOfBuildingsTransformed != GlobalScript.numberOfNatManBuildingsOnManuPlanet){
+					if(GlobalScript.numberofBuildingsonNatuPlanet == 1){
+						instructParagraphInhabitant = "Theres one Building missing... Where did it go?";
+					}
+					else if(GlobalScript.numberofBuildingsonNatuPlanet >1){
+						instructParagraphInhabitant = "There seems to be missing Buildings... Where did they go?";
 					}
 				}
 			}	
