@@ -25,7 +25,7 @@ public class GlobalScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Screen-relative size of the instruction box, set in Start; at 1920x1080 the width is 624 and
-	/// the height 135, or 108 when isInstallationVersion is already true.
+	/// the height 135, or 108 for the installation version.
 	/// </summary>
 	public static float inputTextWidth;
 	public static float inputTextHeight;
@@ -57,7 +57,7 @@ public class GlobalScript : MonoBehaviour {
 	PlanetScript planetInFront, backPlanet;
 	
 	void Start () {
-		if (isInstallationVersion) {
+		if (InstallationVersion || isInstallationVersion) {
 			inputTextWidth = Screen.width * 0.325f;
 			inputTextHeight = Screen.height * 0.100f;
 		}
