@@ -682,7 +682,7 @@ public class PlanetScript : ActiveObject
 			if(animate)
 			{
 				transform.position = InterfaceScript.planetBackPos.position+new Vector3(100,100,-100);
-				transform.localScale = InterfaceScript.planetFrontPos.localScale*0.3f;
+				transform.localScale = InterfaceScript.planetBackPos.localScale*0.9f;
 					
 				yield return StartCoroutine(Go.to(transform, planetEaseDuration, new TweenConfig().
 					position(InterfaceScript.planetBackPos.position, false).setEaseType(planetEaseType).
