@@ -92,8 +92,7 @@ public class PlayTests
 		ToPlay();
 		SwitchPlanets();
 		InteractiveObject frog = On(Natural, "Frog");
-		PointAt(new Vector3(-60, 60, 0));
-		Do("click", Aim(frog), "click", "wait 0.4");
+		Do(Aim(frog), "click", "wait 0.4");
 		Assert.Contains("frogGrab", Heard);
 		Assert.Equal("PickedUp", frog.renderObj.animation.playingClip);
 		Assert.Contains(Natural.availablePositions, p => !p.occupied && p.planetPosVFX.isPlaying);
