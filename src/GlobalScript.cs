@@ -273,20 +273,20 @@ public class GlobalScript : MonoBehaviour {
 		
 		// Collects children of the front planet tagged "inhabitant" first, then calls Celebration
 		// on each in a second pass.
-		InteractiveObject[] inhabitants = planetInFront.gameObject.GetComponentsInChildren<InteractiveObject>();
+		InteractiveObject[] interactiveObjects = planetInFront.gameObject.GetComponentsInChildren<InteractiveObject>();
 		
 		var inhabitantsOnPlanet = new System.Collections.Generic.List<GameObject>();
 		
-		foreach (InteractiveObject i in inhabitants)
+		foreach (InteractiveObject i in interactiveObjects)
 		{
 			if (i.gameObject.tag == "inhabitant") {
 				inhabitantsOnPlanet.Add(i.gameObject);
 			}
 		}
 		
-		foreach(GameObject fooObj in inhabitantsOnPlanet)
+		foreach(GameObject inhabitant in inhabitantsOnPlanet)
 		{
-			fooObj.gameObject.GetComponent<InteractiveObject>().Celebration();
+			inhabitant.GetComponent<InteractiveObject>().Celebration();
 		}
 		
 		// Clearing startTime halts every Update check that requires it until ReturntoGame sets it

@@ -130,7 +130,7 @@ public class InteractiveObject : ActiveObject {
 		boxCollider.center = transform.InverseTransformPoint(renderObj.transform.position);
 		
 		
-		string		blankstring = instructParagraphInhabitant;
+		string		previousParagraph = instructParagraphInhabitant;
 		
 		if(gameObject.name == "Scientist"){
 			if(InterfaceScript.manufacturedPlanet.m_inFront){
@@ -317,7 +317,7 @@ public class InteractiveObject : ActiveObject {
 		}
 				
 		
-		if((blankstring != string.Empty)&&(instructParagraphInhabitant != blankstring)){
+		if((previousParagraph != string.Empty)&&(instructParagraphInhabitant != previousParagraph)){
 			ResidentAttention();
 		}
 	}
