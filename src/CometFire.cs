@@ -49,7 +49,7 @@ public class CometFire : MonoBehaviour
         // index is 0 to 3.
         waitTime = Random.Range(15, 30);
 
-        cometToFire = (int)Random.Range(0, 4);
+        cometToFire = Random.Range(0, 4);
 
         yield return new WaitForSeconds(waitTime);
 

@@ -122,7 +122,7 @@ public class KinectPointController : MonoBehaviour {
 				// Tests bit i of Mask. With Mask = Left_Arm and i = 5, the shifted value ends in
 				// 1, so Elbow_Left is moved; every object whose bit is set must be assigned.
 				if ((((int)Mask >> i) & 1) > 0) {
-						_bones[i].transform.localPosition = sw.bonePos[player, (int)i];
+						_bones[i].transform.localPosition = sw.bonePos[player, i];
 				}
 			}
 			

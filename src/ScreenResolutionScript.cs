@@ -9,7 +9,7 @@ public class ScreenResolutionScript : MonoBehaviour
 
 	void Start()
 	{
-		float t_targetAspect = (float)16 / (float)9;
+		float t_targetAspect = 16f / 9f;
 
 		float t_windowaspect = (float)Screen.width / (float)Screen.height;
 
