@@ -11,8 +11,6 @@ public class Helper {
 	}
 	
 	public static void DisplayByWidth(string words, float posX, float posY, float width, GUIStyle style) {
-		Rect rect1 = GetRectByWidth(words, posX, posY, width, style);
-		
-		GUI.Box(rect1, words, style);
+		GUI.Box(GetRectByWidth(words, posX, posY, width, style), words, style);
 	}
 }

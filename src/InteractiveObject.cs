@@ -325,7 +325,6 @@ public class InteractiveObject : ActiveObject {
 	public void Celebration()
 	{
 		//tell the object to stop what they are doing and play happy aminations
-		string curAnimation = renderObj.animation.clip.name;
 		renderObj.animation.Blend("ResidentCelebrate");
 		audio.Play();
 		
@@ -345,7 +344,6 @@ public class InteractiveObject : ActiveObject {
 	public void TransformCelebration()
 	{
 		//tell the object to stop what they are doing and play happy aminations
-		string curAnimation = renderObj.animation.clip.name;
 		renderObj.animation.Blend("ResidentCelebrate");
 		
 		SoundScript.Play(PrefabLoaderScript.instance.residentCheer, 0.3f);
@@ -358,7 +356,6 @@ public class InteractiveObject : ActiveObject {
 	public void ResidentAttention()
 	{
 		//tell the object to stop what they are doing and play happy aminations
-		string curAnimation = renderObj.animation.clip.name;
 		renderObj.animation.Blend("ResidentCelebrate");
 		
 		Invoke("PlayDefaultAnimation", 2.0f);
@@ -367,7 +364,6 @@ public class InteractiveObject : ActiveObject {
 	public void CelebrationMultiple()
 	{
 		//tell the object to stop what they are doing and play happy aminations
-		string curAnimation = renderObj.animation.clip.name;
 		renderObj.animation.wrapMode = WrapMode.Loop;
 		renderObj.animation.Blend("ResidentCelebrate");
 		

@@ -31,8 +31,6 @@ public class PlanetPosition : MonoBehaviour
             InteractiveObject currObj = InterfaceScript.instance.m_grabbedObject.gameObject.GetComponent<InteractiveObject>();
             if (currObj != null && currObj.m_canTravelSky != Sky) return;
 
-            Vector3 pos = Camera.main.WorldToScreenPoint(this.transform.position);
-
             if (planetPosVFX != null)
                 planetPosVFX.Play();
         }

@@ -33,7 +33,6 @@ public class SunTimer : MonoBehaviour {
             StopTimer();
         }
         
-        System.TimeSpan t_timeOfDay = System.DateTime.Now.TimeOfDay;
         System.DateTime t_time = System.DateTime.Now;
 
         // Both hands move six degrees per clock second, offset by their own world position, so
