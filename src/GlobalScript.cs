@@ -186,22 +186,22 @@ public class GlobalScript : MonoBehaviour {
 					}
 				}
 				
-				GameObject b = Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation) as GameObject;
-            	b.transform.parent = planetInFront.transform;
+				GameObject frontEffect = Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation) as GameObject;
+            	frontEffect.transform.parent = planetInFront.transform;
             	// After parenting, the front effect is shifted 25 units along negative z, and the
             	// back effect 90.
-            	b.transform.position -= Vector3.forward * 25;
-				b.transform.localScale = Vector3.one * 5;
+            	frontEffect.transform.position -= Vector3.forward * 25;
+				frontEffect.transform.localScale = Vector3.one * 5;
             
             	// Each clone is destroyed once its particle system's duration has passed.
-            	Destroy(b, b.gameObject.GetComponent<ParticleSystem>().duration);
+            	Destroy(frontEffect, frontEffect.gameObject.GetComponent<ParticleSystem>().duration);
             
-            	GameObject c = Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation) as GameObject;
-            	c.transform.parent = backPlanet.transform;
-            	c.transform.position -= Vector3.forward * 90;
-				c.transform.localScale = Vector3.one * 5;
+            	GameObject backEffect = Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation) as GameObject;
+            	backEffect.transform.parent = backPlanet.transform;
+            	backEffect.transform.position -= Vector3.forward * 90;
+				backEffect.transform.localScale = Vector3.one * 5;
             
-            	Destroy(c, c.gameObject.GetComponent<ParticleSystem>().duration);
+            	Destroy(backEffect, backEffect.gameObject.GetComponent<ParticleSystem>().duration);
                 playOnce = true;
             }
 		}
@@ -215,19 +215,19 @@ public class GlobalScript : MonoBehaviour {
 	public void ReBioHarmonious () {
 		SoundScript.Play(PrefabLoaderScript.instance.bioHarmoniousGet, 1);
 		
-		GameObject b = Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation) as GameObject;
-        b.transform.parent = planetInFront.transform;
-        b.transform.position -= Vector3.forward * 25;
-		b.transform.localScale = Vector3.one * 5;
+		GameObject frontEffect = Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation) as GameObject;
+        frontEffect.transform.parent = planetInFront.transform;
+        frontEffect.transform.position -= Vector3.forward * 25;
+		frontEffect.transform.localScale = Vector3.one * 5;
         
-        Destroy(b, b.gameObject.GetComponent<ParticleSystem>().duration);
+        Destroy(frontEffect, frontEffect.gameObject.GetComponent<ParticleSystem>().duration);
         
-        GameObject c = Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation) as GameObject;
-        c.transform.parent = backPlanet.transform;
-        c.transform.position -= Vector3.forward * 90;
-		c.transform.localScale = Vector3.one * 5;
+        GameObject backEffect = Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation) as GameObject;
+        backEffect.transform.parent = backPlanet.transform;
+        backEffect.transform.position -= Vector3.forward * 90;
+		backEffect.transform.localScale = Vector3.one * 5;
         
-        Destroy(c, c.gameObject.GetComponent<ParticleSystem>().duration);
+        Destroy(backEffect, backEffect.gameObject.GetComponent<ParticleSystem>().duration);
 		
 		hasAchievedAntiBioHarmonious = false;
 	}
@@ -239,19 +239,19 @@ public class GlobalScript : MonoBehaviour {
 	public void AntiBioHarmonious () {
 		SoundScript.Play(PrefabLoaderScript.instance.antiBioHarmoniousGet, 1);
 		
-		GameObject b = Instantiate(PrefabLoaderScript.instance.antiBioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.antiBioHarmoniousFront.transform.rotation) as GameObject;
-        b.transform.parent = planetInFront.transform;
-        b.transform.position -= Vector3.forward * 25;
-		b.transform.localScale = Vector3.one * 5;
+		GameObject frontEffect = Instantiate(PrefabLoaderScript.instance.antiBioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.antiBioHarmoniousFront.transform.rotation) as GameObject;
+        frontEffect.transform.parent = planetInFront.transform;
+        frontEffect.transform.position -= Vector3.forward * 25;
+		frontEffect.transform.localScale = Vector3.one * 5;
         
-        Destroy(b, b.gameObject.GetComponent<ParticleSystem>().duration);
+        Destroy(frontEffect, frontEffect.gameObject.GetComponent<ParticleSystem>().duration);
         
-        GameObject c = Instantiate(PrefabLoaderScript.instance.anitBioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.anitBioHarmoniousBack.transform.rotation) as GameObject;
-        c.transform.parent = backPlanet.transform;
-        c.transform.position -= Vector3.forward * 90;
-		c.transform.localScale = Vector3.one * 5;
+        GameObject backEffect = Instantiate(PrefabLoaderScript.instance.anitBioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.anitBioHarmoniousBack.transform.rotation) as GameObject;
+        backEffect.transform.parent = backPlanet.transform;
+        backEffect.transform.position -= Vector3.forward * 90;
+		backEffect.transform.localScale = Vector3.one * 5;
         
-        Destroy(c, c.gameObject.GetComponent<ParticleSystem>().duration);
+        Destroy(backEffect, backEffect.gameObject.GetComponent<ParticleSystem>().duration);
 		
 		hasAchievedAntiBioHarmonious = true;
 	}
@@ -263,13 +263,13 @@ public class GlobalScript : MonoBehaviour {
 	public void BioHarmonious () {
 		SoundScript.Play(PrefabLoaderScript.instance.bioHarmoniousGet, 1);
 		
-		GameObject b = Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation) as GameObject;
-		b.transform.position -= Vector3.forward * 35;
-		b.transform.localScale = Vector3.one * 5;
+		GameObject frontEffect = Instantiate(PrefabLoaderScript.instance.bioHarmoniousFront, planetInFront.transform.position, PrefabLoaderScript.instance.bioHarmoniousFront.transform.rotation) as GameObject;
+		frontEffect.transform.position -= Vector3.forward * 35;
+		frontEffect.transform.localScale = Vector3.one * 5;
 		
-		GameObject c = Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation) as GameObject;
-		c.transform.position -= Vector3.forward * 90;
-		c.transform.localScale = Vector3.one * 5;
+		GameObject backEffect = Instantiate(PrefabLoaderScript.instance.bioHarmoniousBack, backPlanet.transform.position, PrefabLoaderScript.instance.bioHarmoniousBack.transform.rotation) as GameObject;
+		backEffect.transform.position -= Vector3.forward * 90;
+		backEffect.transform.localScale = Vector3.one * 5;
 		
 		// Collects children of the front planet tagged "inhabitant" first, then calls Celebration
 		// on each in a second pass.
